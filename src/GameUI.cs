@@ -409,6 +409,10 @@ public class GameUI : MonoBehaviour
 			clips[i].video_preview_path = clips[i + 1].video_preview_path;
 
 			clips[i].video_views_count = clips[i + 1].video_views_count;
+			clips[i].user_text = clips[i + 1].user_text;
+			clips[i].withADV = clips[i + 1].withADV;
+			clips[i].numberFrame = clips[i + 1].numberFrame;
+			clips[i].numberFilter = clips[i + 1].numberFilter;
 			clips[i].ShowItem();
 		}
 		Destroy(clips[Var.CountClips].gameObject);

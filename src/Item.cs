@@ -85,8 +85,7 @@ public class Item : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPoin
         SetUserText();
         transform.Find("TextCountViews").GetComponent<Text>().text = video_views_count.ToString();
 
-        if (withADV == 1)
-            transform.Find("ADV").gameObject.SetActive(true);
+        transform.Find("ADV").gameObject.SetActive(withADV == 1);
 
         transform.Find("ClipBg/Frame").GetComponent<Image>().sprite = FindObjectOfType<Var>().resFrames[numberFrame];
         // The level-up badge shows only outside the tutorial; the one-second delay lets the tile
@@ -162,6 +161,8 @@ public class Item : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPoin
     private void ShowUp()
     {
         // The flag is cleared so only the first tile that reaches this shows the badge.
+        if (!Var.isUpVideo)
+            return;
         Var.isUpVideo = false;
         GameObject levelUp = Instantiate(LevelUp, GameObject.Find("UI").transform);
         levelUp.transform.position = new Vector3(transform.position.x, transform.position.y, levelUp.transform.position.z);

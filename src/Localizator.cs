@@ -93,6 +93,7 @@ public class Localizator
                 { "message_bonus_v", "Сейчас работает бонус, удваивающий твои клики!" },
                 { "message_bonus_f", "Сейчас работает бонус, привлекающий больше подписчиков на канал!"},
                 { "connecting_no_load", "Короткое видео загружается, попробуйте позже"},
+                { "connecting_error", "Ошибка соединения, попробуйте позже"},
                 {"option", "НАСТРОЙКИ"},
                 {"sound", "ЗВУК"}
              }
@@ -130,7 +131,7 @@ public class Localizator
                 { "ads_new_clip1", "Do you want to watch a short video and add it to your new video? This will add "},
                 { "ads_new_clip2", " views to the video at the beginning!"},
                 { "ach_google", "You got a button! Congratulations, lucky!" },
-                { "ach_views", "Great job! You became even cooler!"},
+                { "ach_view", "Great job! You became even cooler!"},
                 { "ach_follow", "Now you have even more followers! Not bad!"},
                 { "ach_clip", "A new achievement! You're good at making videos!"},
                 { "rule2_0", "Write your name and your channel name"},
@@ -175,6 +176,7 @@ public class Localizator
                 { "message_bonus_v", "Now there is a bonus that doubles your clicks!" },
                 { "message_bonus_f", "Now there is a bonus, attracting more followers to the channel!"},
                 { "connecting_no_load", "Short video is loading, please try again later"},
+                { "connecting_error", "Connection error, please try again later"},
                 {"option", "OPTIONS"},
                 {"sound", "SOUND"}
             }
@@ -201,8 +203,7 @@ public class Localizator
 
     /// <summary>
     /// Returns an empty string when the language or the key is missing, so a typo shows a blank
-    /// label instead of an error. Keys must match per language: "ach_view" exists only in Russian
-    /// and "ach_views" only in English.
+    /// label instead of an error. Every key must stand in each language's table.
     /// </summary>
     public static string GetTextValue(string key)
     {

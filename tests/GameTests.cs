@@ -1,0 +1,244 @@
+using System;
+using System.IO;
+using System.Linq;
+using EngineHost;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each job through the example's layout and typed actions, on a data file of its own.</summary>
+public class GameTests
+{
+	readonly string dir = Directory.CreateTempSubdirectory().FullName;
+	GameScreen game;
+
+	// Writes the data file as the other scenes would ("key=value" lines, with n saved clips), then opens the screen.
+	GameScreen Open(int clips, string prefs = "isTutorialGame=-1")
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA", dir);
+		string data = "CountClips=" + clips + "\nCanHaveClips=" + Math.Max(clips, 1) + "\n" + prefs.Replace(' ', '\n') + "\n";
+		for (int i = 0; i < clips; i++)
+		{
+			File.WriteAllText(System.IO.Path.Combine(dir, "clip" + i + ".mp4"), "video");
+			data += $"video_name{i}=clip{i}\nvideo_path{i}={dir}/clip{i}.mp4\nvideo_preview_path{i}={dir}/clip{i}.png\n";
+		}
+		File.WriteAllText(System.IO.Path.Combine(dir, "prefs.txt"), data);
+		Var.BonusV = Var.BonusF = false;
+		Localizator.activeLanguage = Language.RUSSIAN;
+		return game = new GameScreen();
+	}
+
+	GameScreen Reopen()
+	{
+		game.Do("quit");
+		return game = new GameScreen();
+	}
+
+	string Do(params string[] actions) => string.Join("\n", actions.Select(a => game.Do(a)));
+
+	static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+	static Transform Path(string path)
+	{
+		string[] p = path.Split('/', 2);
+		Transform t = GameObject.Find(p[0]).transform;
+		return p.Length > 1 ? t.Find(p[1]) : t;
+	}
+	static string Text(string path) => Path(path).GetComponent<Text>().text;
+	static string Anim(string name) => Find<Animator>(name).enabled + " " + Find<Animator>(name);
+	static Item Clip(int id) => Object.FindObjectsOfType<Item>().Single(i => i.id == id);
+	static string L(string key) => Localizator.GetTextValue(key);
+
+	const string Png = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==";
+
+	[Fact]
+	public void OpeningShowsSavedProgressClipsAndAvatar()
+	{
+		File.WriteAllBytes(System.IO.Path.Combine(dir, "avatar.png"), Convert.FromBase64String(Png));
+		File.WriteAllBytes(System.IO.Path.Combine(dir, "clip1.png"), Convert.FromBase64String(Png));
+		Open(2, "isTutorialGame=-1 UserName=Ann ChanelName=AnnTV CountViews=1500 CountFollowers=2.5 video_views_count0=7 Ach_Button_Google_Level=2");
+		string screen = Do("show");
+		foreach (string line in new[] { "TextName: \"Ann\"", "TextChanelName: \"AnnTV\"", "TextViews: \"1.50K\"", "TextFollowers: \"2\"", "TextClips: \"2/2\"",
+			"Avatar: [avatar.png 1x1]", "TextIntentFollovers: \"100000\"", "ButtonAch: [ach_google2]", "IntentAch: [ach_google3]", "ClipBg/Clip: [1x1]", "TextCountViews: \"7\"" })
+			Assert.Contains(line, screen);
+		// One tile a clip, the newest first
+		Assert.True(screen.IndexOf("TextName: \"clip1\"") < screen.IndexOf("TextName: \"clip0\""));
+		Assert.Equal(2, Object.FindObjectsOfType<Item>().Length);
+		Assert.Null(GameObject.Find("Space(Clone)"));
+
+		File.Delete(System.IO.Path.Combine(dir, "avatar.png"));
+		Reopen();
+		Assert.Contains("UI/Avatar: [default_avatar 2x2]", Do("show"));
+	}
+
+	[Fact]
+	public void TapEarnsViewsByTheClipRuleDoubledInATrend()
+	{
+		Open(3, "isTutorialGame=0");
+		Do("tap 0");
+		Assert.Equal(134, Var.CountViews);
+		Assert.Equal(134, PlayerPrefs.GetInt("video_views_count0"));
+		Assert.Equal(1.341, Var.CountFollowers, 3);
+		Clip(1).TrendOn(30);
+		Do("tap 1", "wait 0.5");
+		Assert.Equal(134 + 268, Var.CountViews);
+		Assert.Equal(268, Clip(1).video_views_count);
+		// A point pop-up a tap and one a doubling
+		Assert.Equal(3, Object.FindObjectsOfType<Image>().Count(i => i.name == "ViewPoint(Clone)"));
+		// Past the table the last entry repeats: 90 clips earn 126820 x (90 - 86 + 1)
+		Var.CountClips = 90;
+		Do("tap 2");
+		Assert.Equal(402 + 634100, Var.CountViews);
+	}
+
+	[Fact]
+	public void HoldOpensTheEditPanelWithTheAdButtonOnlyForAClipWithoutAnAd()
+	{
+		Open(2, "isTutorialGame=0 withADV1=1");
+		Do("hold 0");
+		Assert.Equal("True show=True", Anim("PanelEditVideo"));
+		Assert.NotNull(GameObject.Find("ButtonAddADV"));
+		Assert.Equal(0, Var.CountViews);
+		Do("click HidePanelEditVideo", "hold 1");
+		Assert.Null(GameObject.Find("ButtonAddADV"));
+		Assert.True(Clip(1).transform.Find("ADV").gameObject.activeSelf);
+		Do("click HidePanelEditVideo");
+		Assert.Equal("True show=False", Anim("PanelEditVideo"));
+	}
+
+	[Fact]
+	public void DeleteMovesLaterClipsDown()
+	{
+		Open(3, "isTutorialGame=0 withADV1=1 numberFrame2=3 user_text2=hi");
+		Assert.NotNull(GameObject.Find("Space(Clone)"));
+		Do("hold 1", "click onClickDeleteVideo");
+		Assert.False(File.Exists(dir + "/clip1.mp4"));
+		Assert.True(File.Exists(dir + "/clip2.mp4"));
+		Assert.Equal(2, Object.FindObjectsOfType<Item>().Length);
+		Item moved = Clip(1);
+		Assert.Equal(("clip2", 0, 3, "hi"), (moved.video_name, moved.withADV, moved.numberFrame, Text("Grid/ClipTemplate(Clone)/ClipBg/Text")));
+		Assert.False(moved.transform.Find("ADV").gameObject.activeSelf);
+		Assert.Contains("TextClips: \"2/3\"", Do("show"));
+		Assert.Null(GameObject.Find("Space(Clone)"));
+		Reopen();
+		Assert.Equal(new[] { "clip0", "clip2" }, Object.FindObjectsOfType<Item>().Select(i => i.video_name));
+		Do("hold 1", "click onClickDeleteVideo");
+		Assert.NotNull(GameObject.Find("Space(Clone)"));
+	}
+
+	[Fact]
+	public void RecordAsksForTheCameraWithAFreeSlotElseTellsTheFollowersNeeded()
+	{
+		Open(1, "isTutorialGame=0 CanHaveClips=2");
+		Assert.Contains("scene \"VideoCamera\" asked for", Do("click onClickAddVideo"));
+		Assert.Equal(1, Var.currentVideo);
+		Open(1, "isTutorialGame=0 CountFollowers=1");
+		Do("click onClickAddVideo");
+		Assert.Equal(L("lock_new_clip") + "2", Text("Message/Text"));
+		Assert.Contains("scene \"VideoCamera\" asked for", Do("hold 0", "click onClickEditVideo"));
+		Assert.True(game.Ended);
+	}
+
+	[Fact]
+	public void PlayPlaysTheClipsVideoFile()
+	{
+		Open(2, "isTutorialGame=0");
+		File.Delete(dir + "/clip1.mp4");
+		Assert.Contains("movie player plays " + dir + "/clip0.mp4", Do("hold 0", "click onClickPlayVideo"));
+		Assert.DoesNotContain("movie player", Do("hold 1", "click onClickPlayVideo"));
+	}
+
+	[Fact]
+	public void AdInAClipAddsThousandViewsASlot()
+	{
+		Open(1, "isTutorialGame=0 CanHaveClips=3 Ach_Follow_Level=1 Ach_Views_Level=1");
+		Advertisement.isInitialized = false;
+		Do("hold 0", "click onClickAddADV");
+		Assert.Equal(L("ads_new_clip1") + 3000 + L("ads_new_clip2"), Text("DialNewClip/Text"));
+		Assert.Contains("toast: " + L("connecting_no_load"), Do("click onClickAddADVYes"));
+		Advertisement.isInitialized = true;
+		string log = Do("click onClickAddADVYes");
+		Assert.Contains("sound: Yes\nanalytics ads: type=REWARDED_UNITY, place=AddADV, start=True\nad shown: rewardedVideo", log);
+		Assert.Equal((3000, 3000, 30f, 1), (Var.CountViews, Clip(0).video_views_count, Var.CountFollowers, Clip(0).withADV));
+		Assert.True(Clip(0).transform.Find("ADV").gameObject.activeSelf);
+		Var.BonusF = true;
+		Do("hold 0", "click onClickAddADV", "click onClickAddADVYes");
+		Assert.Equal(69, Var.CountFollowers, 3);
+		Do("hold 0", "click onClickAddADV", "click onClickAddADVNo");
+		Assert.Equal("True show=False", Anim("DialNewClip"));
+		Assert.Equal(6000, Var.CountViews);
+	}
+
+	[Fact]
+	public void ViewsBonusDoublesTapsForItsTime()
+	{
+		Open(1, "isTutorialGame=-1 Ach_Clip_Level=1");
+		Do("click onClickBonusVDown");
+		Assert.Equal("bonus_v_on_push", Find<Image>("BonusV").sprite.name);
+		Assert.Contains("ad shown", Do("click onClickBonusV"));
+		Assert.Equal("bonus_v_on", Find<Image>("BonusV").sprite.name);
+		Assert.Equal(L("message_bonus_v"), Text("Message/Text"));
+		Do("tap 0");
+		Assert.Equal(2, Var.CountViews);
+		// While it runs the button does nothing
+		Assert.DoesNotContain("ad shown", Do("click onClickBonusV"));
+		Do("wait 60", "tap 0");
+		Assert.Equal(3, Var.CountViews);
+		Do("click HideMessage", "click onClickBonusV");
+		Assert.True(Var.BonusV);
+		Assert.Equal("True show=False", Anim("Message"));
+	}
+
+	[Fact]
+	public void FollowersBonusTakesTwoAds()
+	{
+		Open(1);
+		Do("click onClickBonusFDown", "click onClickBonusF");
+		Assert.Equal(string.Format(L("ads_open1"), 2), Text("DialogAds/Text"));
+		Assert.Equal("True show=True", Anim("DialogAds"));
+		Assert.Contains("ad shown", Do("click onClickAdsYes"));
+		Assert.Null(GameObject.Find("Lock2"));
+		Assert.False(Var.BonusF);
+		// The locks survive a restart
+		Reopen();
+		Assert.Null(GameObject.Find("Lock2"));
+		Do("click onClickBonusF");
+		Assert.Equal(string.Format(L("ads_open1"), 1), Text("DialogAds/Text"));
+		Do("click onClickAdsYes", "tap 0");
+		Assert.Equal(0.01001f * 1.3f, Var.CountFollowers, 5);
+		Assert.Equal(L("message_bonus_f"), Text("Message/Text"));
+		Assert.NotNull(GameObject.Find("Lock2"));
+		Assert.Equal(2, Var.closeBonusF);
+		Do("wait 60", "click onClickBonusF");
+		Assert.Equal("True show=True", Anim("DialogAds"));
+		Assert.DoesNotContain("ad shown", Do("click onClickAdsNo"));
+		Assert.Equal("True show=False", Anim("DialogAds"));
+	}
+
+	[Fact]
+	public void TrendsComeAndGoWithTwoOrMoreClips()
+	{
+		Open(6);
+		Item[] clips = Object.FindObjectsOfType<Item>();
+		Assert.Equal(2, clips.Count(i => i.isTrend));
+		var run = new int[6];
+		int started = 0;
+		for (int second = 1; second <= 180; second++)
+		{
+			Do("wait 1");
+			foreach (Item i in clips)
+			{
+				started += i.isTrend && run[i.id] == 0 && second > 1 ? 1 : 0;
+				run[i.id] = i.isTrend ? run[i.id] + 1 : 0;
+				Assert.True(run[i.id] <= 60);
+			}
+		}
+		Assert.True(started > 0);
+		Open(1);
+		for (int second = 0; second < 130; second += 10)
+			Assert.False(Clip(0).isTrend, Do("wait 10"));
+	}
+}
