@@ -8,6 +8,7 @@ using System.Reflection;
 using EngineHost;
 using NatCamU.Core.UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
@@ -189,16 +190,23 @@ public class GameScreen
 		return popup;
 	}
 
-	void Frame()
+	void Frame(Action input = null)
 	{
 		if (Ended)
 			return;
-		Engine.Frame();
+		Engine.Frame(input);
 		if (Engine.RequestedScene != null)
 		{
 			Debug.Log("scene \"" + Engine.RequestedScene + "\" asked for: this program holds only the game screen");
 			Ended = true;
 		}
+	}
+
+	// The host's input comes in one frame; the next one shows what it did.
+	void Input(Action input)
+	{
+		Frame(input);
+		Frame();
 	}
 
 	void Frames(float seconds)
@@ -216,32 +224,28 @@ public class GameScreen
 			case "tap":
 			case "hold":
 				Item item = Object.FindObjectsOfType<Item>().First(i => i.id == int.Parse(a[1]));
-				item.OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
-				Frames(a[0] == "tap" ? Engine.FrameTime : 2f);
-				item.OnPointerUp(new UnityEngine.EventSystems.PointerEventData());
-				Frame();
+				Frame(() => item.OnPointerDown(new PointerEventData()));
+				Frames(a[0] == "tap" ? 0 : 2f);
+				Input(() => item.OnPointerUp(new PointerEventData()));
 				break;
 			case "gift":
-				Object.FindObjectsOfType<Gift>().First(g => g.id == int.Parse(a[1])).OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
-				Frame();
+				Gift gift = Object.FindObjectsOfType<Gift>().First(g => g.id == int.Parse(a[1]));
+				Input(() => gift.OnPointerDown(new PointerEventData()));
 				break;
 			case "click":
 				object[] args = a.Skip(2).Select(s => (object)int.Parse(s)).ToArray();
 				MonoBehaviour target = Object.FindObjectsOfType<MonoBehaviour>().First(b => b.GetType().GetMethod(a[1], BindingFlags.Public | BindingFlags.Instance)?.GetParameters().Length == args.Length);
-				target.GetType().GetMethod(a[1]).Invoke(target, args);
-				Frame();
+				Input(() => target.GetType().GetMethod(a[1]).Invoke(target, args));
 				break;
 			case "wait":
 				Frames(float.Parse(a[1], CultureInfo.InvariantCulture));
 				break;
 			case "key":
-				Engine.Press(a[1]);
-				Frame();
+				Input(() => Engine.Press(a[1]));
 				break;
 			case "pause":
-				Engine.Pause(true);
+				Input(() => Engine.Pause(true));
 				Engine.Pause(false);
-				Frame();
 				break;
 			case "show":
 				Debug.Log(Show());

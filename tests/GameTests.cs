@@ -241,4 +241,229 @@ public class GameTests
 		for (int second = 0; second < 130; second += 10)
 			Assert.False(Clip(0).isTrend, Do("wait 10"));
 	}
+
+	[Fact]
+	public void ProgressShowsStatsAchievementsAndNewSlots()
+	{
+		Open(1, "isTutorialGame=-1 Ach_Clip_Level=1");
+		Assert.Null(GameObject.Find("ShineButtonAdd"));
+		Var.CountViews = 1000;
+		Var.CountFollowers = 20;
+		string log = Do("wait 0.1");
+		// Each achievement pop-up adds 10 % followers: 20 + 2 + 2
+		Assert.Equal(24, Var.CountFollowers);
+		Assert.Contains("analytics progress: name=FOLLOWER_ACHIVEMENT, level=0", log);
+		Assert.Equal(L("ach_view"), Text("MessageAch(Clone)/TextMessage"));
+		Assert.Equal("+ 2" + L("gift1"), Text("MessageAch(Clone)/TextBonus"));
+		Assert.Equal((1, 1, 2), (Var.Ach_Follow_Level, Var.Ach_Views_Level, Var.CanHaveClips));
+		Assert.Equal(L("when_new_clip"), Text("Message/Text"));
+		Assert.NotNull(GameObject.Find("ShineButtonAdd"));
+		string screen = Do("show");
+		Assert.Contains("TextViews: \"1.00K\"\nUI/TextFollowers: \"24\"\nUI/TextClips: \"1/2\"", screen);
+		Assert.Contains("ProgressFollowers: [ProgressFollowers] scale 0.024", screen);
+		Var.CountFollowers = 1000;
+		Do("wait 0.1");
+		Assert.NotNull(GameObject.Find("MessageAchGP(Clone)"));
+		Assert.Equal("10000", Text("TextIntentFollovers"));
+		// Past the slot table the last entry repeats: slot 88 at 3 x 32090500 x 2 followers
+		Var.Ach_Button_Google_Level = 15;
+		Var.Ach_Follow_Level = 11;
+		Var.CanHaveClips = 87;
+		Var.CountFollowers = 190000000;
+		Do("wait 0.1");
+		Assert.Equal(87, Var.CanHaveClips);
+		Var.CountFollowers = 3f * 32090500 * 2;
+		Do("wait 0.05");
+		Assert.Equal(88, Var.CanHaveClips);
+	}
+
+	[Fact]
+	public void ClosingTheGoogleAchievementAnimatesTheGoalAndSwapsTheButton()
+	{
+		Open(1, "isTutorialGame=-1 CountFollowers=1000 Ach_Follow_Level=1 Ach_Clip_Level=1");
+		Do("click HideMessage");
+		Assert.Null(GameObject.Find("MessageAchGP(Clone)"));
+		Assert.Equal("True ", Anim("IntentAch"));
+		Do("click SetAch");
+		Assert.Equal(("ach_google1", "ach_google2"), (Find<Image>("ButtonAch").sprite.name, Find<Image>("IntentAch").sprite.name));
+		Var.CountFollowers = 10000;
+		Var.Ach_Follow_Level = 11;
+		Do("wait 0.1", "click HideMessage");
+		Assert.Equal("True trigger show", Anim("IntentAch"));
+	}
+
+	[Fact]
+	public void AchievementsButtonOpensTheList()
+	{
+		Open(1, "isTutorialGame=0");
+		int shows = ADS.countADS;
+		Assert.Contains("analytics button: screen=GAME_SCREEN, button=OPEN_ACHIVEMENT\nsound: Click\nachievements list opened", Do("click onClickAchiv"));
+		Assert.Equal(shows + 1, ADS.countADS);
+	}
+
+	[Fact]
+	public void LeaderboardGetsTheFollowerCount()
+	{
+		Open(1, "isTutorialGame=0 CountFollowers=42.7 Ach_Follow_Level=1 Ach_Clip_Level=1");
+		Assert.Contains("score 42 reported to YOUR_LEADERBOARD_ID\nleaderboard YOUR_LEADERBOARD_ID: 42", Do("click onClickTop"));
+	}
+
+	[Fact]
+	public void TutorialStepsMoveByTapsAndByProgress()
+	{
+		Open(0, "");
+		Assert.Equal(L("rule3_0"), Text("TutorialGame/Text"));
+		for (int i = 1; i <= 6; i++)
+		{
+			Do("click onClickTutorial");
+			Assert.Equal(L("rule3_" + i), Text("TutorialGame/Text"));
+		}
+		// Waiting steps stay until the camera scene records a clip
+		Do("click onClickTutorial");
+		Assert.Equal(9, PlayerPrefs.GetInt("isTutorialGame"));
+		Open(1, "isTutorialGame=9");
+		Assert.Equal(L("rule3_7"), Text("TutorialGame/Text"));
+		Var.CountFollowers = 0.99f;
+		Do("tap 0");
+		Assert.Equal((L("rule3_8"), 2), (Text("TutorialGame/Text"), Var.CanHaveClips));
+		Do("click onClickTutorial");
+		Assert.Equal(L("rule3_9"), Text("TutorialGame/Text"));
+		Open(2, "isTutorialGame=13");
+		Assert.Equal(L("rule3_10"), Text("TutorialGame/Text"));
+		Do("click onClickTutorial");
+		Assert.Equal("True show=False", Anim("TutorialGame"));
+		Var.CountViews = 990;
+		Do("tap 0");
+		Assert.Equal(L("rule3_12"), Text("TutorialGame/Text"));
+		Do("hold 0");
+		Assert.Equal(L("rule3_13"), Text("TutorialGame/Text"));
+		Var.CountViews = 2000;
+		Do("wait 0.1");
+		Assert.Equal(L("rule3_14"), Text("TutorialGame/Text"));
+		Do("click onClickTutorial");
+		Assert.Equal("True show=False", Anim("TutorialGame"));
+		Assert.NotNull(GameObject.Find("PanelGift(Clone)"));
+		Reopen();
+		Assert.Equal((-1, "False "), (Var.isTutorialGame, Anim("TutorialGame")));
+		Assert.Equal(1, Object.FindObjectsOfType<Item>().Count(i => i.isTrend));
+	}
+
+	[Fact]
+	public void DailyGiftIsGivenOnceAndRemembered()
+	{
+		Open(1, "isTutorialGame=0 Ach_Views_Level=1 Ach_Clip_Level=1");
+		Do("click ShowGift");
+		Assert.Equal(7, Object.FindObjectsOfType<Gift>().Length);
+		Assert.Equal("gift_today", Find<Image>("Gift0").sprite.name);
+		Do("gift 3");
+		Assert.Equal(0, Var.CountViews);
+		Do("gift 0");
+		Assert.Equal(L("message_gift") + "\n+1000" + L("gift0"), Text("MessageGift(Clone)/Text"));
+		Assert.Equal(1000, Var.CountViews);
+		Assert.Null(GameObject.Find("PanelGift(Clone)"));
+		Do("click HideMessage");
+		Assert.Null(GameObject.Find("MessageGift(Clone)"));
+		Do("click ShowGift", "gift 0");
+		Assert.Equal(("+1000", 1000), (Text("Gift0/TextGift"), Var.CountViews));
+		Do("click ClosePanel");
+		Assert.Null(GameObject.Find("PanelGift(Clone)"));
+		Reopen();
+		Do("click ShowGift");
+		Assert.Equal("+1000", Text("Gift0/TextGift"));
+	}
+
+	[Fact]
+	public void InfoButtonsShowTheirTexts()
+	{
+		Open(1, "isTutorialGame=0");
+		foreach (string info in new[] { "NameUser:name_user", "NameChanel:name_chanel", "Views:view", "Follower:follow", "Avatar:ava", "Intent:intent", "Progress:progress", "Clip:clip" })
+		{
+			Do("click Info" + info.Split(':')[0]);
+			Assert.Equal(L("info_" + info.Split(':')[1]), Text("Info/Text"));
+		}
+		Assert.StartsWith("True trigger show", Anim("Info"));
+	}
+
+	[Fact]
+	public void BackSavesAndAsksForTheProfile()
+	{
+		Open(1, "isTutorialGame=0");
+		string log = Do("tap 0", "click onClickBack");
+		Assert.Contains("banner hidden\nscene \"User\" asked for", log);
+		Assert.Equal(1, PlayerPrefs.GetInt("CountViews"));
+		Open(1, "isTutorialGame=0");
+		Assert.Contains("banner hidden\nscene \"User\" asked for", Do("key Cancel"));
+	}
+
+	[Fact]
+	public void ProgressIsSavedOnPauseAndQuit()
+	{
+		Open(2, "isTutorialGame=0");
+		Do("tap 0", "tap 0", "tap 1", "pause");
+		Assert.Equal(201, PlayerPrefs.GetInt("CountViews"));
+		Var.CanHaveClips = 3;
+		Reopen();
+		Assert.Equal((201, 2.012f, 134, 67, 3), (Var.CountViews, (float)Math.Round(Var.CountFollowers, 3), Clip(0).video_views_count, Clip(1).video_views_count, Var.CanHaveClips));
+		Assert.Equal((1, 2, 1), (Var.Ach_Follow_Level, Var.Ach_Clip_Level, Var.Ach_Follow[0]));
+	}
+
+	[Fact]
+	public void LabelsAndSpritesFollowTheLanguage()
+	{
+		Open(1, "isTutorialGame=0");
+		Assert.Equal("ДА", Text("DialogAds/Yes"));
+		Localizator.activeLanguage = Language.ENGLISH;
+		Path("DialogAds/Yes").GetComponent<LocalizedText>().setKey("no");
+		Assert.Equal("NO", Text("DialogAds/Yes"));
+		Assert.Equal("Sprites/button_start_en", Localizator.GetSpriteValue("button_start").name);
+		Localizator.activeLanguage = Language.RUSSIAN;
+		Assert.Equal("Sprites/button_start_ru", Localizator.GetSpriteValue("button_start").name);
+	}
+
+	[Fact]
+	public void ViewsAchievementAndConnectionErrorHaveTextInBothLanguages()
+	{
+		foreach (Language language in new[] { Language.RUSSIAN, Language.ENGLISH })
+		{
+			Localizator.activeLanguage = language;
+			Assert.NotEmpty(L("ach_view"));
+			Assert.NotEmpty(L("connecting_error"));
+		}
+		Open(1, "isTutorialGame=0 Ach_Clip_Level=1");
+		Localizator.activeLanguage = Language.ENGLISH;
+		Var.CountViews = 1000;
+		Do("wait 0.1");
+		Assert.Equal("Great job! You became even cooler!", Text("MessageAch(Clone)/TextMessage"));
+	}
+
+	[Fact]
+	public void NewClipShowsOneRisingFadingUpBadge()
+	{
+		Var.isUpVideo = true;
+		Open(2, "isTutorialGame=-1 Ach_Clip_Level=2");
+		Do("wait 1.9");
+		Assert.Equal("UP2", Text("LevelUp(Clone)/Text"));
+		Assert.Single(Object.FindObjectsOfType<LevelUp>());
+		Assert.True(Find<CanvasGroup>("LevelUp(Clone)").alpha < 1);
+		Assert.True(Path("LevelUp(Clone)").position.y > 0);
+		Do("wait 0.3");
+		Assert.Empty(Object.FindObjectsOfType<LevelUp>());
+	}
+
+	[Fact]
+	public void MessageShowsAndHides()
+	{
+		Open(1, "isTutorialGame=0 Ach_Clip_Level=1");
+		Find<Message>("Message").ShowMessage("hi");
+		Assert.Equal(("hi", "True show=True"), (Text("Message/Text"), Anim("Message")));
+		Do("click HideMessage");
+		Assert.Equal("True show=False", Anim("Message"));
+	}
+
+	[Fact]
+	public void NumbersAreFormattedForCallers()
+	{
+		Assert.Equal(new[] { "1K", "2M", "999", "-5" }, new[] { 1999, 2500000, 999, -5 }.Select(Var.formatPoint));
+		Assert.Equal(new[] { "1.23K", "2.50M", "999" }, new[] { 1234.5f, 2500000f, 999.9f }.Select(Var.formatPointFloat));
+	}
 }
