@@ -244,8 +244,11 @@ public class GameScreen
 				Input(() => Engine.Press(a[1]));
 				break;
 			case "pause":
-				Input(() => Engine.Pause(true));
-				Engine.Pause(false);
+				Input(() =>
+				{
+					Engine.Pause(true);
+					Engine.Pause(false);
+				});
 				break;
 			case "show":
 				Debug.Log(Show());

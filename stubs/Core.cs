@@ -164,7 +164,6 @@ namespace UnityEngine
 		List<string> triggers = new List<string>();
 
 		public void SetBool(string name, bool value) => bools[name] = value;
-		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
 		public void SetTrigger(string name) => triggers.Add(name);
 
 		internal override void Cloned()

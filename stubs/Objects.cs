@@ -67,8 +67,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject => this;
-		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 		internal bool inScene => !destroyed && !transform.root.gameObject.asset;
 

@@ -104,7 +104,7 @@ public class GameTests
 		Assert.Equal(0, Var.CountViews);
 		Do("click HidePanelEditVideo", "hold 1");
 		Assert.Null(GameObject.Find("ButtonAddADV"));
-		Assert.True(Clip(1).transform.Find("ADV").gameObject.activeSelf);
+		Assert.True(Clip(1).transform.Find("ADV").gameObject.activeInHierarchy);
 		Do("click HidePanelEditVideo");
 		Assert.Equal("True show=False", Anim("PanelEditVideo"));
 	}
@@ -120,7 +120,7 @@ public class GameTests
 		Assert.Equal(2, Object.FindObjectsOfType<Item>().Length);
 		Item moved = Clip(1);
 		Assert.Equal(("clip2", 0, 3, "hi"), (moved.video_name, moved.withADV, moved.numberFrame, Text("Grid/ClipTemplate(Clone)/ClipBg/Text")));
-		Assert.False(moved.transform.Find("ADV").gameObject.activeSelf);
+		Assert.False(moved.transform.Find("ADV").gameObject.activeInHierarchy);
 		Assert.Contains("TextClips: \"2/3\"", Do("show"));
 		Assert.Null(GameObject.Find("Space(Clone)"));
 		Reopen();
@@ -163,7 +163,7 @@ public class GameTests
 		string log = Do("click onClickAddADVYes");
 		Assert.Contains("sound: Yes\nanalytics ads: type=REWARDED_UNITY, place=AddADV, start=True\nad shown: rewardedVideo", log);
 		Assert.Equal((3000, 3000, 30f, 1), (Var.CountViews, Clip(0).video_views_count, Var.CountFollowers, Clip(0).withADV));
-		Assert.True(Clip(0).transform.Find("ADV").gameObject.activeSelf);
+		Assert.True(Clip(0).transform.Find("ADV").gameObject.activeInHierarchy);
 		Var.BonusF = true;
 		Do("hold 0", "click onClickAddADV", "click onClickAddADVYes");
 		Assert.Equal(69, Var.CountFollowers, 3);
@@ -212,6 +212,9 @@ public class GameTests
 		Assert.Equal(L("message_bonus_f"), Text("Message/Text"));
 		Assert.NotNull(GameObject.Find("Lock2"));
 		Assert.Equal(2, Var.closeBonusF);
+		// While it runs the button does nothing
+		Do("click onClickBonusF");
+		Assert.Equal("True show=False", Anim("DialogAds"));
 		Do("wait 60", "click onClickBonusF");
 		Assert.Equal("True show=True", Anim("DialogAds"));
 		Assert.DoesNotContain("ad shown", Do("click onClickAdsNo"));
