@@ -23,10 +23,10 @@ public class GameTests
 		string data = "CountClips=" + clips + "\nCanHaveClips=" + Math.Max(clips, 1) + "\n" + prefs.Replace(' ', '\n') + "\n";
 		for (int i = 0; i < clips; i++)
 		{
-			File.WriteAllText(System.IO.Path.Combine(dir, "clip" + i + ".mp4"), "video");
+			File.WriteAllText(Path.Combine(dir, "clip" + i + ".mp4"), "video");
 			data += $"video_name{i}=clip{i}\nvideo_path{i}={dir}/clip{i}.mp4\nvideo_preview_path{i}={dir}/clip{i}.png\n";
 		}
-		File.WriteAllText(System.IO.Path.Combine(dir, "prefs.txt"), data);
+		File.WriteAllText(Path.Combine(dir, "prefs.txt"), data);
 		Var.BonusV = Var.BonusF = false;
 		Localizator.activeLanguage = Language.RUSSIAN;
 		return game = new GameScreen();
@@ -41,13 +41,13 @@ public class GameTests
 	string Do(params string[] actions) => string.Join("\n", actions.Select(a => game.Do(a)));
 
 	static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
-	static Transform Path(string path)
+	static Transform Node(string path)
 	{
 		string[] p = path.Split('/', 2);
 		Transform t = GameObject.Find(p[0]).transform;
 		return p.Length > 1 ? t.Find(p[1]) : t;
 	}
-	static string Text(string path) => Path(path).GetComponent<Text>().text;
+	static string Text(string path) => Node(path).GetComponent<Text>().text;
 	static string Anim(string name) => Find<Animator>(name).enabled + " " + Find<Animator>(name);
 	static Item Clip(int id) => Object.FindObjectsOfType<Item>().Single(i => i.id == id);
 	static string L(string key) => Localizator.GetTextValue(key);
@@ -57,8 +57,8 @@ public class GameTests
 	[Fact]
 	public void OpeningShowsSavedProgressClipsAndAvatar()
 	{
-		File.WriteAllBytes(System.IO.Path.Combine(dir, "avatar.png"), Convert.FromBase64String(Png));
-		File.WriteAllBytes(System.IO.Path.Combine(dir, "clip1.png"), Convert.FromBase64String(Png));
+		File.WriteAllBytes(Path.Combine(dir, "avatar.png"), Convert.FromBase64String(Png));
+		File.WriteAllBytes(Path.Combine(dir, "clip1.png"), Convert.FromBase64String(Png));
 		Open(2, "isTutorialGame=-1 UserName=Ann ChanelName=AnnTV CountViews=1500 CountFollowers=2.5 video_views_count0=7 Ach_Button_Google_Level=2");
 		string screen = Do("show");
 		foreach (string line in new[] { "TextName: \"Ann\"", "TextChanelName: \"AnnTV\"", "TextViews: \"1.50K\"", "TextFollowers: \"2\"", "TextClips: \"2/2\"",
@@ -69,7 +69,7 @@ public class GameTests
 		Assert.Equal(2, Object.FindObjectsOfType<Item>().Length);
 		Assert.Null(GameObject.Find("Space(Clone)"));
 
-		File.Delete(System.IO.Path.Combine(dir, "avatar.png"));
+		File.Delete(Path.Combine(dir, "avatar.png"));
 		Reopen();
 		Assert.Contains("UI/Avatar: [default_avatar 2x2]", Do("show"));
 	}
@@ -416,7 +416,7 @@ public class GameTests
 		Open(1, "isTutorialGame=0");
 		Assert.Equal("ДА", Text("DialogAds/Yes"));
 		Localizator.activeLanguage = Language.ENGLISH;
-		Path("DialogAds/Yes").GetComponent<LocalizedText>().setKey("no");
+		Node("DialogAds/Yes").GetComponent<LocalizedText>().setKey("no");
 		Assert.Equal("NO", Text("DialogAds/Yes"));
 		Assert.Equal("Sprites/button_start_en", Localizator.GetSpriteValue("button_start").name);
 		Localizator.activeLanguage = Language.RUSSIAN;
@@ -448,7 +448,7 @@ public class GameTests
 		Assert.Equal("UP2", Text("LevelUp(Clone)/Text"));
 		Assert.Single(Object.FindObjectsOfType<LevelUp>());
 		Assert.True(Find<CanvasGroup>("LevelUp(Clone)").alpha < 1);
-		Assert.True(Path("LevelUp(Clone)").position.y > 0);
+		Assert.True(Node("LevelUp(Clone)").position.y > 0);
 		Do("wait 0.3");
 		Assert.Empty(Object.FindObjectsOfType<LevelUp>());
 	}
