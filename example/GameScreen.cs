@@ -267,7 +267,7 @@ public class GameScreen
 	}
 
 	/// <summary>Each active object under UI that shows a text, a picture or an open panel, by path.</summary>
-	public static string Show()
+	static string Show()
 	{
 		var lines = new List<string>();
 		foreach (GameObject g in Engine.SceneObjects().Reverse().Where(g => g.activeInHierarchy))
