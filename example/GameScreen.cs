@@ -46,7 +46,7 @@ public class GameScreen
 		game.Grid = Obj("Grid", ui);
 		game.AddNewClip = Add<Button>("ButtonAddVideo", ui);
 		game.ShineButtonAdd = Picture("ShineButtonAdd", game.AddNewClip.transform).gameObject;
-		game.resAchGoogle = Art("ach_google", 15);
+		game.resAchGoogle = Art("ach_google", 16);
 		game.ButtonAch = Picture("ButtonAch", ui);
 		game.IntentAch = Picture("IntentAch", ui);
 		game.IntentAch.gameObject.AddComponent<Animator>().enabled = false;

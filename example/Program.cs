@@ -6,8 +6,11 @@ static class Program
 	static void Main()
 	{
 		// The device's language; the game's first scene sets it in the full game.
-		if (Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), out Language language))
-			Localizator.activeLanguage = language;
+		string language = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
+		if (Enum.IsDefined(typeof(Language), language ?? ""))
+			Localizator.activeLanguage = Enum.Parse<Language>(language);
+		// The camera scene's return with a new clip saved.
+		Var.isUpVideo = Environment.GetEnvironmentVariable("GAME_NEW_CLIP") == "1";
 
 		var screen = new GameScreen();
 		Console.WriteLine(screen.Do("show"));

@@ -97,7 +97,7 @@ public class GameUI : MonoBehaviour
 		SetClips();
 
 		//Estimated needed subscribers
-		TextIntentFollovers.text = Var.GOOGLE_INTENT[Var.Ach_Button_Google_Level].ToString();
+		TextIntentFollovers.text = Var.GOOGLE_INTENT[System.Math.Min(Var.Ach_Button_Google_Level, Var.GOOGLE_INTENT.Length - 1)].ToString();
 
 		//Только если мы не проходим обучение
 		if (Var.isTutorialGame < 0)
@@ -269,7 +269,7 @@ public class GameUI : MonoBehaviour
 		else
 		{
 			//Или выведем сообщение о том сколько нужно набрать подписчиков
-			FindObjectOfType<Message>().ShowMessage(Localizator.GetTextValue("lock_new_clip") + (Var.WHEN_YOU_CAN_MAKE_CLIP[Var.CanHaveClips - 1] * 3 - (int)Var.CountFollowers));
+			FindObjectOfType<Message>().ShowMessage(Localizator.GetTextValue("lock_new_clip") + (Var.WHEN_YOU_CAN_MAKE_CLIP[System.Math.Min(Var.CanHaveClips, Var.WHEN_YOU_CAN_MAKE_CLIP.Length) - 1] * 3 * System.Math.Max(1, Var.CanHaveClips - Var.WHEN_YOU_CAN_MAKE_CLIP.Length + 1) - (int)Var.CountFollowers));
 		}
 	}
 
@@ -755,7 +755,7 @@ public class GameUI : MonoBehaviour
 
 		//GP intent bar
 
-		float Progress= Var.CountFollowers / Var.GOOGLE_INTENT[Var.Ach_Button_Google_Level];
+		float Progress= Var.CountFollowers / Var.GOOGLE_INTENT[System.Math.Min(Var.Ach_Button_Google_Level, Var.GOOGLE_INTENT.Length - 1)];
 
 		if (Progress >= 1)
 		{
@@ -780,9 +780,8 @@ public class GameUI : MonoBehaviour
 			MyCube.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_google"), string.Empty, new int[] { 0, Var.Ach_Button_Google_Level });
 			Var.Ach_Button_Google_Level++;
 
-			// This reads the entry after the level just reached, so the table must have one more
-			// entry than can be reached.
-			TextIntentFollovers.text = Var.GOOGLE_INTENT[Var.Ach_Button_Google_Level].ToString();
+			// The next goal; once the last one is reached, the last goal stays shown.
+			TextIntentFollovers.text = Var.GOOGLE_INTENT[System.Math.Min(Var.Ach_Button_Google_Level, Var.GOOGLE_INTENT.Length - 1)].ToString();
 		}
 	}
 

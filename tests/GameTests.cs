@@ -138,6 +138,10 @@ public class GameTests
 		Open(1, "isTutorialGame=0 CountFollowers=1");
 		Do("click onClickAddVideo");
 		Assert.Equal(L("lock_new_clip") + "2", Text("Message/Text"));
+		// Past the slot table, the same target as the slots' rule: 3 x 32090500 x 2 for slot 88
+		Var.CountClips = Var.CanHaveClips = 87;
+		Do("click onClickAddVideo");
+		Assert.Equal(L("lock_new_clip") + (3 * 32090500 * 2 - 1), Text("Message/Text"));
 		Assert.Contains("scene \"VideoCamera\" asked for", Do("hold 0", "click onClickEditVideo"));
 		Assert.True(game.Ended);
 	}
@@ -278,6 +282,22 @@ public class GameTests
 		Var.CountFollowers = 3f * 32090500 * 2;
 		Do("wait 0.05");
 		Assert.Equal(88, Var.CanHaveClips);
+	}
+
+	[Fact]
+	public void TheLastGoogleGoalKeepsTheScreenWhole()
+	{
+		Open(2, "isTutorialGame=-1 CountFollowers=29999990 Ach_Button_Google_Level=14 Ach_Follow_Level=11 Ach_Clip_Level=2");
+		Var.CountFollowers = 30000000;
+		string log = Do("wait 0.1");
+		Assert.Equal((15, "30000000"), (Var.Ach_Button_Google_Level, Text("TextIntentFollovers")));
+		Assert.NotNull(GameObject.Find("MessageAchGP(Clone)"));
+		Reopen();
+		log += Do("show");
+		Assert.DoesNotContain("Exception", log);
+		Assert.Equal(("30000000", "ach_google15"), (Text("TextIntentFollovers"), Find<Image>("ButtonAch").sprite.name));
+		Assert.Equal(1, Node("ProgressFollowers").localScale.x);
+		Assert.Contains(Object.FindObjectsOfType<Item>(), i => i.isTrend);
 	}
 
 	[Fact]
@@ -451,6 +471,49 @@ public class GameTests
 		Assert.True(Node("LevelUp(Clone)").position.y > 0);
 		Do("wait 0.3");
 		Assert.Empty(Object.FindObjectsOfType<LevelUp>());
+	}
+
+	// Runs the start as its users do, with these typed lines, and returns what it printed.
+	static string Start(params string[] lines)
+	{
+		TextReader input = Console.In;
+		TextWriter output = Console.Out;
+		var printed = new StringWriter();
+		Console.SetIn(new StringReader(string.Join("\n", lines)));
+		Console.SetOut(printed);
+		try
+		{
+			typeof(GameScreen).Assembly.EntryPoint.Invoke(null, null);
+		}
+		finally
+		{
+			Console.SetIn(input);
+			Console.SetOut(output);
+		}
+		return printed.ToString();
+	}
+
+	[Fact]
+	public void TheStartPlaysTheCameraScenesReturnAndTakesOnlyALanguagesName()
+	{
+		Open(3, "isTutorialGame=-1 Ach_Clip_Level=2");
+		Environment.SetEnvironmentVariable("GAME_LANGUAGE", "5");
+		Environment.SetEnvironmentVariable("GAME_NEW_CLIP", "1");
+		try
+		{
+			string first = Start("wait 1.2", "show");
+			Assert.Contains("UI/LevelUp(Clone)/Text: \"UP3\"", first);
+			Environment.SetEnvironmentVariable("GAME_NEW_CLIP", null);
+			string second = Start("wait 1.2", "show");
+			Assert.DoesNotContain("LevelUp", second);
+			// A number is no language: the texts stay Russian, and the names saved by the first start too.
+			Assert.Contains("UI/TextName: \"" + L("user_name") + "\"", second);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
+			Environment.SetEnvironmentVariable("GAME_NEW_CLIP", null);
+		}
 	}
 
 	[Fact]
