@@ -97,7 +97,7 @@ public class GameUI : MonoBehaviour
 		SetClips();
 
 		//Estimated needed subscribers
-		TextIntentFollovers.text = Var.GOOGLE_INTENT[System.Math.Min(Var.Ach_Button_Google_Level, Var.GOOGLE_INTENT.Length - 1)].ToString();
+		TextIntentFollovers.text = GoogleGoal().ToString();
 
 		//Только если мы не проходим обучение
 		if (Var.isTutorialGame < 0)
@@ -755,7 +755,7 @@ public class GameUI : MonoBehaviour
 
 		//GP intent bar
 
-		float Progress= Var.CountFollowers / Var.GOOGLE_INTENT[System.Math.Min(Var.Ach_Button_Google_Level, Var.GOOGLE_INTENT.Length - 1)];
+		float Progress= Var.CountFollowers / GoogleGoal();
 
 		if (Progress >= 1)
 		{
@@ -780,9 +780,16 @@ public class GameUI : MonoBehaviour
 			MyCube.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_google"), string.Empty, new int[] { 0, Var.Ach_Button_Google_Level });
 			Var.Ach_Button_Google_Level++;
 
-			// The next goal; once the last one is reached, the last goal stays shown.
-			TextIntentFollovers.text = Var.GOOGLE_INTENT[System.Math.Min(Var.Ach_Button_Google_Level, Var.GOOGLE_INTENT.Length - 1)].ToString();
+			TextIntentFollovers.text = GoogleGoal().ToString();
 		}
+	}
+
+	/// <summary>
+	/// Followers of the Google goal being worked towards; once every goal is reached, the last one.
+	/// </summary>
+	int GoogleGoal()
+	{
+		return Var.GOOGLE_INTENT[System.Math.Min(Var.Ach_Button_Google_Level, Var.GOOGLE_INTENT.Length - 1)];
 	}
 
 	void CheckAchFollow()
