@@ -385,9 +385,9 @@ public class GameUI : MonoBehaviour
 
 		//убираем и сдвигаем видеофайлы
 		Var.CountClips--;
-		// This indexes the array by currentVideo and expects FindObjectsOfType order to match clip
-		// ids, which Unity does not promise.
+		// FindObjectsOfType promises no order, so the tiles are sorted by id to index them by it.
 		Item[] clips = GameObject.FindObjectsOfType<Item>();
+		System.Array.Sort(clips, (a, b) => a.id.CompareTo(b.id));
 
 		if (File.Exists(clips[Var.currentVideo].video_preview_path))
 		{
@@ -415,6 +415,9 @@ public class GameUI : MonoBehaviour
 			clips[i].numberFilter = clips[i + 1].numberFilter;
 			clips[i].ShowItem();
 		}
+		// A trend on the removed tile ends with it, so ClipInTrend counts only the tiles left.
+		if (clips[Var.CountClips].isTrend)
+			clips[Var.CountClips].TrendOff();
 		Destroy(clips[Var.CountClips].gameObject);
 
 		// The count parity has changed, so the spacer is added or removed to match.

@@ -127,6 +127,16 @@ public class GameTests
 		Assert.Equal(new[] { "clip0", "clip2" }, Object.FindObjectsOfType<Item>().Select(i => i.video_name));
 		Do("hold 1", "click onClickDeleteVideo");
 		Assert.NotNull(GameObject.Find("Space(Clone)"));
+		// The tiles handed out in an order unrelated to the ids, the last one trending
+		Open(3, "isTutorialGame=0");
+		Item first = Clip(0), last = Clip(2);
+		first.LoadItem(2);
+		last.LoadItem(0);
+		if (!first.isTrend)
+			first.TrendOn(30);
+		Do("hold 1", "click onClickDeleteVideo");
+		Assert.Equal(("clip0", "clip2"), (Clip(0).video_name, Clip(1).video_name));
+		Assert.Equal(Object.FindObjectsOfType<Item>().Count(i => i.isTrend), Object.FindObjectOfType<GameUI>().ClipInTrend);
 	}
 
 	[Fact]
