@@ -140,11 +140,11 @@ public class GameUI : MonoBehaviour
 		for (int i = Var.CountClips - 1; i >= 0; i--)
 		{
 			//Одивидуальный Item
-			Item MyC = Instantiate(ClipTemplate, Grid.transform).GetComponent<Item>();
+			Item clip = Instantiate(ClipTemplate, Grid.transform).GetComponent<Item>();
 			//Устанавливаем данные
-			MyC.LoadItem(i);
+			clip.LoadItem(i);
 			//И отображаем
-			MyC.ShowItem();
+			clip.ShowItem();
 		}
 
 		// The spacer has to be added after all items so it lands at the end of the grid.
@@ -201,11 +201,11 @@ public class GameUI : MonoBehaviour
 		if (clips.Length > 1)
 		{
 			//выберем какое-то количество роликов на тренд
-			int randClipInTrend = clips.Length / 5 + 1;
+			int targetClipInTrend = clips.Length / 5 + 1;
 
 			// The loop only ends once ClipInTrend has grown, so TrendOn must increase it. If every
 			// clip is already trending while the target is unmet, the loop never exits.
-			while (ClipInTrend < randClipInTrend)
+			while (ClipInTrend < targetClipInTrend)
 			{
 				//выберем случайным образом ролик и выставим тренд
 				//будем выбирать пока всего количества не будет достигнуто
@@ -777,10 +777,10 @@ public class GameUI : MonoBehaviour
 			AnalHelper.SendProgressEvent("btnGOOGLE_ACHIVEMENT", Var.Ach_Button_Google_Level);
 
 			Var.Ach_Button_Google[Var.Ach_Button_Google_Level] = 1;
-			GameObject MyCube = Instantiate(MessageAchGP, GameObject.Find("UI").transform);
+			GameObject messageAchGP = Instantiate(MessageAchGP, GameObject.Find("UI").transform);
 			// The first value in the int array tells the achievement groups apart: 0 Google, 1
 			// views, 2 followers, 3 clips.
-			MyCube.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_google"), string.Empty, new int[] { 0, Var.Ach_Button_Google_Level });
+			messageAchGP.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_google"), string.Empty, new int[] { 0, Var.Ach_Button_Google_Level });
 			Var.Ach_Button_Google_Level++;
 
 			TextIntentFollovers.text = GoogleGoal().ToString();
@@ -804,8 +804,8 @@ public class GameUI : MonoBehaviour
 			AnalHelper.SendProgressEvent("FOLLOWER_ACHIVEMENT", Var.Ach_Follow_Level);
 
 			Var.Ach_Follow[Var.Ach_Follow_Level] = 1;
-			GameObject MyCube = Instantiate(MessageAch, GameObject.Find("UI").transform);
-			MyCube.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_follow"), Var.FOLLOW_INTENT[Var.Ach_Follow_Level].ToString(), new int[] { 2, Var.Ach_Follow_Level });
+			GameObject messageAch = Instantiate(MessageAch, GameObject.Find("UI").transform);
+			messageAch.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_follow"), Var.FOLLOW_INTENT[Var.Ach_Follow_Level].ToString(), new int[] { 2, Var.Ach_Follow_Level });
 			Var.Ach_Follow_Level++;
 		}
 	}
@@ -818,8 +818,8 @@ public class GameUI : MonoBehaviour
 			AnalHelper.SendProgressEvent("WATCHING_ACHIVEMENT", Var.Ach_Views_Level);
 
 			Var.Ach_Views[Var.Ach_Views_Level] = 1;
-			GameObject MyCube = Instantiate(MessageAch, GameObject.Find("UI").transform);
-			MyCube.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_view"), Var.VIEWS_INTENT[Var.Ach_Views_Level].ToString(), new int[] { 1, Var.Ach_Views_Level });
+			GameObject messageAch = Instantiate(MessageAch, GameObject.Find("UI").transform);
+			messageAch.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_view"), Var.VIEWS_INTENT[Var.Ach_Views_Level].ToString(), new int[] { 1, Var.Ach_Views_Level });
 			Var.Ach_Views_Level++;
 		}
 	}
@@ -832,8 +832,8 @@ public class GameUI : MonoBehaviour
 			AnalHelper.SendProgressEvent("CLIP_ACHIVEMENT", Var.Ach_Clip_Level);
 
 			Var.Ach_Clip[Var.Ach_Clip_Level] = 1;
-			GameObject MyCube = Instantiate(MessageAch, GameObject.Find("UI").transform);
-			MyCube.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_clip"), Var.CLIP_INTENT[Var.Ach_Clip_Level].ToString(), new int[] { 3, Var.Ach_Clip_Level });
+			GameObject messageAch = Instantiate(MessageAch, GameObject.Find("UI").transform);
+			messageAch.GetComponent<MessageAch>().ShowMessage(Localizator.GetTextValue("ach_clip"), Var.CLIP_INTENT[Var.Ach_Clip_Level].ToString(), new int[] { 3, Var.Ach_Clip_Level });
 			Var.Ach_Clip_Level++;
 		}
 	}

@@ -17,7 +17,7 @@ public class MessageAch : MonoBehaviour
     public ParticleSystem Firework;
     public Text TextBonus;
 
-    private int level;
+    private int category;
     private Animator IntentAch;
 
     public void Start()
@@ -28,7 +28,7 @@ public class MessageAch : MonoBehaviour
     public void ShowMessage(string _text, string _textAch, int[] _level)
     {
         // Remembered so HideMessage can tell whether this was a category 0 achievement.
-        level = _level[0];
+        category = _level[0];
         switch (_level[0])
         {
             case 0: Ach.sprite = resAchGoogle[_level[1]]; break;
@@ -89,7 +89,7 @@ public class MessageAch : MonoBehaviour
     {
         Kill();
         // Runs after Kill because Destroy only takes effect at the end of the frame.
-        if(level == 0)
+        if(category == 0)
         {
             // The first time, enabling the animator plays its default state; after that, the
             // "show" trigger replays it.
