@@ -129,7 +129,7 @@ public class GameUI : MonoBehaviour
 	{
 		//вместо анимации просто показать объект ВСЕГДА при запуске игры на главном экране. будем все проверять уже там
 		Var.day = 0;
-		GameObject MyCube = Instantiate(PanelGift, GameObject.Find("UI").transform);
+		Instantiate(PanelGift, GameObject.Find("UI").transform);
 	}
 
 	//Функция отображения роликов
@@ -177,9 +177,8 @@ public class GameUI : MonoBehaviour
 		//Если существует файл автара - то это наша картинка - отображаем
 		if (File.Exists(Var.PathUserAvatar))
 		{
-			Texture2D tex = null;
 			byte[] fileData = File.ReadAllBytes(Var.PathUserAvatar);
-			tex = new Texture2D(2, 2);
+			Texture2D tex = new Texture2D(2, 2);
 			tex.LoadImage(fileData);
 			UserAvatar.Apply(tex, NatCamU.Core.Orientation.Rotation_0, NatCamU.Core.ScaleMode.FillView);
 		}
@@ -515,7 +514,7 @@ public class GameUI : MonoBehaviour
 		FindObjectOfType<SoundBar>().Click.Play();
 		// The follower count is truncated to int before reporting, so fractional followers are
 		// dropped.
-		Social.ReportScore((long)(int)Var.CountFollowers, "YOUR_LEADERBOARD_ID", (bool success) =>
+		Social.ReportScore((int)Var.CountFollowers, "YOUR_LEADERBOARD_ID", (bool success) =>
 		{
 			if (success)
 			{

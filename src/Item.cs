@@ -66,11 +66,9 @@ public class Item : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPoin
     {
         if (File.Exists(video_preview_path))
         {
-            Texture2D spriteTexture = null;
-            byte[] fileData;
-            fileData = File.ReadAllBytes(video_preview_path);
+            byte[] fileData = File.ReadAllBytes(video_preview_path);
             // The 2x2 size is only a placeholder; LoadImage resizes the texture to match the file.
-            spriteTexture = new Texture2D(2, 2);
+            Texture2D spriteTexture = new Texture2D(2, 2);
             ImageConversion.LoadImage(spriteTexture, fileData);
             transform.Find("ClipBg/Clip").GetComponent<Image>().sprite = Sprite.Create(spriteTexture, new Rect(0, 0, spriteTexture.width, spriteTexture.height), new Vector2(0.5f, 0.5f));
             // numberFilter must be a valid index into Var.ColorFilter. The tint is applied only

@@ -218,7 +218,7 @@ public class Localizator
         {
             // Only the stack trace is logged, not the key, so finding the missing key needs the
             // call site.
-            Debug.Log(e.StackTrace.ToString());
+            Debug.Log(e.StackTrace);
         }
         return value;
     }
@@ -235,7 +235,7 @@ public class Localizator
         }
         catch (Exception e)
         {
-            Debug.Log(e.StackTrace.ToString());
+            Debug.Log(e.StackTrace);
             return null;
         }
     }
