@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job through the example's layout and typed actions, on a data file of its own.</summary>
+/// <summary>Each thing the screen does, through the example's layout and typed actions, on a data file of its own.</summary>
 public class GameTests
 {
 	readonly string dir = Directory.CreateTempSubdirectory().FullName;
