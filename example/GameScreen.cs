@@ -87,7 +87,6 @@ public class GameScreen
 		LevelUp up = levelUp.AddComponent<LevelUp>();
 		up.TextLevel = Add<Text>("Text", levelUp.transform);
 		up.speed = 100;
-		up.speedHide = 1;
 
 		GameObject clip = Asset(Obj("ClipTemplate", null));
 		clip.AddComponent<Animator>().enabled = false;
