@@ -39,8 +39,8 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public float width, height;
+		public Rect(float x, float y, float width, float height) { this.width = width; this.height = height; }
 	}
 
 	public static class Time
@@ -128,8 +128,9 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
+		// The part of the texture that rect cuts out, named by its size.
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-			new Sprite { name = texture.width + "x" + texture.height };
+			new Sprite { name = rect.width + "x" + rect.height };
 	}
 
 	public class Texture2D : Object
